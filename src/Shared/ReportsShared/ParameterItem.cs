@@ -1,0 +1,6 @@
+namespace ReportEntities.Reports
+{
+    public class ParameterItem
+    {
+    }
+}
