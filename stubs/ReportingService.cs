@@ -1,4 +1,4 @@
-// Stand-in for the back end's template store: <UID>.rtf or <UID>.docx in Folder.
+// Stand-in for the back end's template store.
 using System;
 using System.IO;
 using Entities.Merge;

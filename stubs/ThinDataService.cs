@@ -1,4 +1,4 @@
-// Stand-in for the back end's data service: no triggers to evaluate.
+// Stand-in for the back end's data service: nothing to evaluate.
 namespace Services
 {
     public class ThinDataService

@@ -1,4 +1,4 @@
-// Stand-in for DevExpress's rich-edit server, which no registry here serves: reads a .docx as RTF.
+// Stand-in for DevExpress's rich-edit server: reads a .docx as RTF.
 using System.IO;
 using System.IO.Compression;
 using System.Net;
