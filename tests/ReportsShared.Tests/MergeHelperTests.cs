@@ -13,8 +13,8 @@ namespace ReportsShared.Tests
 
         static MergeHelperTests()
         {
-            Methods.ReturnDataSource(null, File.ReadAllText("schema.sql") + "CREATE TABLE IF NOT EXISTS Person (UID uuid PRIMARY KEY, Name text);" +
-                $"INSERT INTO Person VALUES ('{Ann}', 'Ann'), ('{Bob}', 'Bob'); INSERT INTO ReportDatasetCode VALUES ('PER', 'Person', 'UID') ON CONFLICT DO NOTHING",
+            Methods.ReturnDataSource(null, File.ReadAllText("schema.sql") + "CREATE TABLE IF NOT EXISTS Person (UID uuid, Name text);" +
+                $"INSERT INTO Person VALUES ('{Ann}', 'Ann'), ('{Bob}', 'Bob'); INSERT INTO ReportDatasetCode VALUES ('PER', 'Person', 'UID'), ('O''B', '', '') ON CONFLICT DO NOTHING",
                 null, false, false, Guid.Empty);
             ReportingService.Folder = Path.GetTempPath();
             File.WriteAllText(Path.Combine(ReportingService.Folder, RtfTemplate + ".rtf"), Template);
@@ -31,6 +31,7 @@ namespace ReportsShared.Tests
         {
             Assert.Equal(@"{\rtf1 Dear Ann}", Merge(RtfTemplate, Ann));
             Assert.Equal(Template, Merge(RtfTemplate, Guid.NewGuid()));
+            Assert.Equal("O'B", Methods.GetDatasetCode("O'B").Code);
         }
 
         [Fact]

@@ -15,13 +15,15 @@ namespace ReportsShared
         public static DataTable ReturnDataSource(ReportDatasetCode datasetCode, string sql, List<ParameterItem> parameters, bool flag1, bool flag2, Guid userUID)
         {
             var table = new DataTable();
-            new NpgsqlDataAdapter(sql, ConnectionString).Fill(table);
+            var adapter = new NpgsqlDataAdapter(sql, ConnectionString);
+            parameters?.ForEach(p => adapter.SelectCommand.Parameters.Add(p));
+            adapter.Fill(table);
             return table;
         }
 
         public static ReportDatasetCode GetDatasetCode(string code)
         {
-            var row = ReturnDataSource(null, $"SELECT * FROM ReportDatasetCode WHERE Code = '{code}'", null, false, false, Guid.Empty).Rows[0];
+            var row = ReturnDataSource(null, "SELECT * FROM ReportDatasetCode WHERE Code = $1", new List<ParameterItem> { new ParameterItem { Value = code } }, false, false, Guid.Empty).Rows[0];
             return new ReportDatasetCode { Code = (string)row["Code"], Name = (string)row["Name"], Keyfield = (string)row["Keyfield"] };
         }
     }

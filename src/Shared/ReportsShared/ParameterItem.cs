@@ -1,6 +1,8 @@
+using Npgsql;
+
 namespace ReportEntities.Reports
 {
-    public class ParameterItem
+    public class ParameterItem : NpgsqlParameter
     {
     }
 }
