@@ -63,9 +63,9 @@ namespace ReportsShared
             if (_mergeTemplateView.IsWordDoc)
             {
                 dynamic templateDoc = _reportingService.GetWordDocFromTemplate(_mergeTemplateView.UID);
-                dynamic tempPdfPath = ExportLetterToWordDocument(templateDoc);
-                server.LoadDocument(tempPdfPath, DocumentFormat.OpenXml);
-                File.Delete(tempPdfPath);
+                dynamic tempDocPath = ExportLetterToWordDocument(templateDoc);
+                server.LoadDocument(tempDocPath, DocumentFormat.OpenXml);
+                File.Delete(tempDocPath);
             }
             else
             {
